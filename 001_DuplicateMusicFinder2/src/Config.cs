@@ -35,6 +35,9 @@ namespace DuplicateMusicFinder2 {
 			// file. These type names stay as defaults only when the file leaves them out.
 			this.CacheTypeName = typeof(SQLiteCacheProvider).GetTypeFullNameWithAssembly();
 			this.StorageTypeName = typeof(FileSystemStorageProvider).GetTypeFullNameWithAssembly();
+			this.FileWhiteList = new List<string>();
+			this.DirectoryWhiteList = new List<string>();
+			this.IgnoreWords = new List<string>();
 		}
 
 		/// <summary>
