@@ -88,14 +88,15 @@ namespace FSLib.Windows.Studio
         /// </summary>
         public void InitializeErrorReport()
         {
-            var log = log4net.LogManager.GetLogger(typeof(StudioPackage));
+            // 日志在出错时才取得，以免本程序集先于主程序配置 log4net
+            Func<log4net.ILog> log = () => log4net.LogManager.GetLogger(typeof(StudioPackage));
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
             Application.ThreadException += (s, e) =>
             {
-                log.Error("未处理的错误", e.Exception);
+                log().Error("未处理的错误", e.Exception);
                 MessageBox.Show("程序发生错误：" + e.Exception.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             };
-            AppDomain.CurrentDomain.UnhandledException += (s, e) => log.Fatal("未处理的错误", e.ExceptionObject as Exception);
+            AppDomain.CurrentDomain.UnhandledException += (s, e) => log().Fatal("未处理的错误", e.ExceptionObject as Exception);
         }
 
         public StartupForm GetStartupAboutForm(int milliseconds)

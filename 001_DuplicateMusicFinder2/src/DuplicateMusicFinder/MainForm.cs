@@ -189,7 +189,7 @@ namespace DuplicateMusicFinder
                     {
                         if (item.IsChecked)
                         {
-                            Program.Delete(item.FilePath, true, true);
+                            FSLib.Windows.IOSys.FileOperation.Delete(item.FilePath, true, true);
                             if (writeLog)
                             {
                                 // One log per folder holding a deleted file, appended in UTF-16

@@ -16,7 +16,7 @@ namespace DuplicateMusicFinder2.Media
         static MediaInfoManager()
         {
             Instance = new MediaInfoManager();
-            _log = log4net.LogManager.GetLogger<MediaInfoManager>();
+            _log = log4net.LogManager.GetLogger(typeof(MediaInfoManager));
         }
 
         static log4net.ILog _log;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using FSLib;
-using FSLib.Windows.BindingHelper;
 using DuplicateMusicFinder2.Media;
 using DuplicateMusicFinder2.IOSys;
 

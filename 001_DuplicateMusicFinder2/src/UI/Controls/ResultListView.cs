@@ -178,7 +178,7 @@ namespace DuplicateMusicFinder2.UI.Controls
             // stays null.
             if (Program.IsRunning)
             {
-                _log = LogManager.GetLogger<ResultListView>();
+                _log = LogManager.GetLogger(typeof(ResultListView));
                 Init();
                 InitEvents();
             }
