@@ -318,10 +318,9 @@ namespace DuplicateMusicFinder2.Task
                         {
                             return;
                         }
-                        // Paths are stored lower-cased. The cache lookup in CheckCacheValidity
-                        // matches these exact strings, so cached FilePath values must use the same
-                        // case.
-                        fileList.Add(f.ToLower());
+                        // Paths are kept as found, since the file system may be case-sensitive.
+                        // The cache map in LoadCache matches them without regard to case.
+                        fileList.Add(f);
                     });
             };
 
@@ -354,8 +353,7 @@ namespace DuplicateMusicFinder2.Task
             }
             else
             {
-                //反向了
-                return !_fileWhiteList.Contains(path, StringComparer.OrdinalIgnoreCase);
+                return _fileWhiteList.Contains(path, StringComparer.OrdinalIgnoreCase);
             }
         }
 
@@ -382,8 +380,9 @@ namespace DuplicateMusicFinder2.Task
             DetailMessage = Information;
             _allMediaCaches = Factory.CacheProvider.LoadCacheItems();
 
-            // ToDictionary throws if two cached items share a FilePath.
-            _allMediaHashMap = _allMediaCaches.ToDictionary(s => s.FilePath);
+            // Paths match without regard to case. ToDictionary throws if two cached items share a
+            // FilePath.
+            _allMediaHashMap = _allMediaCaches.ToDictionary(s => s.FilePath, StringComparer.OrdinalIgnoreCase);
         }
 
         private void CheckCacheValidity()
@@ -418,8 +417,7 @@ namespace DuplicateMusicFinder2.Task
                     _storage.GetInfo(path, out size, out modifyTime);
 
                     // A file is treated as unchanged only if its size matches and it is no newer
-                    // than the cached time. Any other case sends it to be deleted and rescanned,
-                    // but it is not added to _newFiles here.
+                    // than the cached time. Any other case sends it to be deleted and rescanned.
                     if (size == media.FileSize && modifyTime <= media.LastModifyTime)
                     {
                         //文件未更改
@@ -429,6 +427,7 @@ namespace DuplicateMusicFinder2.Task
                     {
                         //文件已经更改了，删除Cache后重新进行扫描
                         _unvalidMediaCaches.Add(media);
+                        _newFiles.Add(path);
                     }
 
                 }
@@ -571,8 +570,7 @@ namespace DuplicateMusicFinder2.Task
 
             MaxCount = -1;
 
-            // In C# ^ is XOR, not a power, so for 10 items this sets 8, not 100.
-            MaxCount = allmedias.Count ^ 2;
+            MaxCount = allmedias.Count * allmedias.Count;
             CounterText = "";
             CurrentCount = 0;
 

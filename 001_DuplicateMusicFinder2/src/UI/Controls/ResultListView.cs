@@ -366,12 +366,12 @@ namespace DuplicateMusicFinder2.UI.Controls
             }
             Utility.SaveConfig(Config.Instance);
 
-            if (isFolder && !path.EndsWith("\\"))
+            if (isFolder && !path.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                path += "\\";
+                path += Path.DirectorySeparatorChar;
             }
 
-            // The slash added above stops a folder prefix from matching a sibling folder. For
+            // The separator added above stops a folder prefix from matching a sibling folder. For
             // example, "C:\Music\" does not match "C:\Music2\x.mp3". File paths are compared in
             // full and without regard to case.
             var items = this._result.SelectMany(s => s.Value.Where(m => (isFolder && m.FilePath.StartsWith(path, StringComparison.OrdinalIgnoreCase))
