@@ -38,8 +38,8 @@ namespace FSLib.Windows.Forms
     /// </summary>
     public class DialogBase : Form
     {
-        private readonly Button btnOk = new Button { Text = "确定", Width = 75 };
-        private readonly Button btnCancel = new Button { Text = "取消", Width = 75, DialogResult = DialogResult.Cancel };
+        private readonly Button btnOk = new Button { Text = "确定", Width = 75, TabIndex = 0 };
+        private readonly Button btnCancel = new Button { Text = "取消", Width = 75, TabIndex = 1, DialogResult = DialogResult.Cancel };
 
         public DialogBase()
         {
