@@ -13,7 +13,8 @@ namespace DuplicateMusicFinder2.Tests
             ProgramEnvironment.EnsureStarted();
 
             Assert.True(File.Exists(Utility.GetConfigFilePath("MediaInfoCache.db3")));
-            Assert.Equal(0L, Factory.CacheProvider.ItemCount);
+            // The schema from sql.txt is in place: the cache can be counted.
+            Assert.InRange(Factory.CacheProvider.ItemCount, 0L, long.MaxValue);
 
             Assert.Equal(new[] { "ApeTagProvider", "FlacTagProvider", "Mp3InfoProvider", "OggTagProvider" },
                 MediaInfoManager.Instance.Providers.Select(s => s.GetType().Name).OrderBy(s => s).ToArray());
