@@ -43,11 +43,12 @@ namespace DuplicateMusicFinder2.Media.Plugins
                 return new[] { value };
             }
 
-            // Matches and the original are merged with Union, which also removes duplicates, so a
-            // value that is one whole match appears once.
+            // Each name (each capture of the repeated group) and the original are merged with
+            // Union, which also removes duplicates, so a value that is one whole name appears once.
             return
                 collection
                 .Cast<Match>()
+                .SelectMany(s => s.Groups[1].Captures.Cast<Capture>())
                 .Select(s => s.Value)
                 .Union(new[] { value })
                 .ToArray();
