@@ -87,6 +87,5 @@ namespace DuplicateMusicFinder2.Tests
         public void SetProgress(int value) { }
         public void SetCount(string text) { }
         public void SetInformation(string text) { }
-        public bool IsCancelled { get { return false; } }
     }
 }

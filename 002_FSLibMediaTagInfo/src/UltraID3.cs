@@ -12,7 +12,6 @@ namespace FSLib.Media.TagInfo
 	{
 		public UltraID3()
 		{
-			Title = Artist = Album = "";
 		}
 
 		/// <summary>

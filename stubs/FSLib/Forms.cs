@@ -92,7 +92,6 @@ namespace FSLib.Windows.Forms
         void SetProgress(int value);
         void SetCount(string text);
         void SetInformation(string text);
-        bool IsCancelled { get; }
     }
 
     /// <summary>

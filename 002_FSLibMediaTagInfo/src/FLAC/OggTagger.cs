@@ -14,7 +14,6 @@ namespace FSLib.Media.TagInfo.FLAC
 
         public OggTagger(string filename)
         {
-            this.FileName = filename;
             using (var fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 this.Length = fs.Length;
@@ -62,7 +61,8 @@ namespace FSLib.Media.TagInfo.FLAC
         void ParseComment(byte[] data, int offset)
         {
             var br = new BinaryReader(new MemoryStream(data, offset, data.Length - offset));
-            this.Vendor = Encoding.UTF8.GetString(br.ReadBytes(br.ReadInt32()));
+            // 厂商字符串
+            br.ReadBytes(br.ReadInt32());
             int count = br.ReadInt32();
             for (int i = 0; i < count; i++)
             {
@@ -80,9 +80,6 @@ namespace FSLib.Media.TagInfo.FLAC
             List<string> values;
             return tags.TryGetValue(name, out values) ? values[0] : "";
         }
-
-        public string FileName { get; private set; }
-        public string Vendor { get; private set; }
 
         /// <summary>
         /// 文件长度
