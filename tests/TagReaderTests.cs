@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using FSLib.Media.TagInfo;
 using FSLib.Media.TagInfo.APEV2;
 using FSLib.Media.TagInfo.FLAC;
@@ -55,6 +56,15 @@ namespace DuplicateMusicFinder2.Tests
                 Assert.True(before.HasValidAPEV2Tag);
                 Assert.Equal(new[] { "海阔天空", "Beyond", "" }, new[] { before.Title, before.Artist, before.Album });
                 Assert.Equal((int)new FileInfo(path).Length, before.FileLength);
+
+                // 头部 + 三项 + 尾部共 131 字节：头部的 "TAG" 正在文件末尾前 128 字节处
+                var tag = TagFiles.ApeTag("Title=晴天", "Artist=周杰伦", "Album=叶惠美");
+                var header = tag.Skip(tag.Length - 32).ToArray();
+                header[23] = 0xA0;
+                Assert.Equal(131, header.Length + tag.Length);
+                var withHeader = new APEV2Tag(dir.File("d.ape", new byte[200].Concat(header).Concat(tag).ToArray()));
+                Assert.True(withHeader.HasValidAPEV2Tag);
+                Assert.Equal(new[] { "晴天", "周杰伦", "叶惠美" }, new[] { withHeader.Title, withHeader.Artist, withHeader.Album });
 
                 var none = new APEV2Tag(dir.File("c.ape", new byte[300]));
                 Assert.False(none.HasValidAPEV2Tag);

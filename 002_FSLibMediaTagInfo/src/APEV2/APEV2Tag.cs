@@ -20,22 +20,22 @@ namespace FSLib.Media.TagInfo.APEV2
 				FileLength = (int)fs.Length;
 				long end = fs.Length;
 
-				// 128 字节的 ID3v1 标签在 APEv2 标签之后
-				if (end >= 128 + 32)
+				if (end < 32)
+					return;
+				var footer = ReadFooter(fs, end);
+
+				// 末尾不是 APEv2 尾部时，再看 128 字节的 ID3v1 标签之前
+				if (!footer.isValid() && end >= 128 + 32)
 				{
 					fs.Position = end - 128;
 					var tag = new byte[3];
 					fs.Read(tag, 0, 3);
 					if (Encoding.ASCII.GetString(tag) == "TAG")
+					{
 						end -= 128;
+						footer = ReadFooter(fs, end);
+					}
 				}
-				if (end < 32)
-					return;
-
-				var footerData = new byte[32];
-				fs.Position = end - 32;
-				fs.Read(footerData, 0, 32);
-				var footer = new TagHeader(footerData);
 				// 标签长度包含各项与尾部，不含头部
 				int size = footer.getTagSize();
 				if (!footer.isValid() || size < 32 || size > end)
@@ -59,6 +59,14 @@ namespace FSLib.Media.TagInfo.APEV2
 			Title = GetItem("Title");
 			Artist = GetItem("Artist");
 			Album = GetItem("Album");
+		}
+
+		private static TagHeader ReadFooter(FileStream fs, long end)
+		{
+			var footerData = new byte[32];
+			fs.Position = end - 32;
+			fs.Read(footerData, 0, 32);
+			return new TagHeader(footerData);
 		}
 
 		/// <summary>
