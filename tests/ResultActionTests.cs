@@ -91,6 +91,7 @@ namespace DuplicateMusicFinder2.Tests
                 Assert.DoesNotContain(list.Groups.Cast<System.Windows.Forms.ListViewGroup>(), s => s.Name == "beyond/hello");
                 list.IgnoreFolderOrFile(Path.Combine(music, "C/晴天.ogg"), false);
                 Assert.Equal(3, result["周杰伦/晴天"].Count);
+                Assert.DoesNotContain(list.Items.Cast<System.Windows.Forms.ListViewItem>(), s => ((MediaInfo)s.Tag).FilePath.EndsWith("晴天.ogg"));
 
                 var saved = Utility.GetConfig<Config>();
                 Assert.Equal(new[] { Path.Combine(music, "D") }, saved.DirectoryWhiteList);

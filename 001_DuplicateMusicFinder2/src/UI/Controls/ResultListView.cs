@@ -384,9 +384,8 @@ namespace DuplicateMusicFinder2.UI.Controls
             }
 
             // A group with fewer than two tracks no longer holds a duplicate, so it is dropped
-            // from the result and from the list. Groups that still have two or more tracks keep
-            // their items in the control, even where those items point at tracks that have just
-            // been removed from the result.
+            // from the result and from the list. In the groups that remain, the rows of the
+            // removed tracks are dropped from the list as well.
             var removelds = this._result.Where(s => s.Value.Count < 2).ToArray();
             removelds.ForEach(s => this._result.Remove(s.Key));
 
@@ -395,7 +394,7 @@ namespace DuplicateMusicFinder2.UI.Controls
             List<ListViewGroup> groups = this.Groups.Cast<ListViewGroup>().Where(s => groupNames.Contains(s.Name)).ToList();
 
             this.Items.Cast<ListViewItem>()
-                .Where(s => groups.Contains(s.Group))
+                .Where(s => groups.Contains(s.Group) || items.Contains(s.Tag as MediaInfo))
                 .ToArray()
                 .ForEach(s => this.Items.Remove(s));
 
