@@ -490,9 +490,9 @@ namespace DuplicateMusicFinder2
 
         private void tbSaveProject_Click(object sender, EventArgs e)
         {
-            // IsOnDropDown stops the main save action when the click came from the drop-down part
-            // of the split button, which holds Save As.
-            if (CurrentProject == null || tbSaveProject.IsOnDropDown)
+            // DropDownButtonPressed stops the main save action when the click came from the
+            // drop-down part of the split button, which holds Save As.
+            if (CurrentProject == null || tbSaveProject.DropDownButtonPressed)
                 return;
 
             // A project that already has a file is saved over it silently. Only a new project asks
@@ -501,6 +501,7 @@ namespace DuplicateMusicFinder2
             {
                 _lastFile = _lastFile.DefaultForEmpty(saveDlg.FileName);
                 CurrentProject.XmlSerilizeToFile(_lastFile);
+                CurrentProject = CurrentProject;
             }
         }
 
