@@ -84,6 +84,8 @@ namespace DuplicateMusicFinder2.Tests
         {
             ProgramEnvironment.ResetConfig();
             Config.Instance.UpdateStat.UpdateInterval = UpdateInterval.Never;
+            Config.Instance.UpdateStat.LastCheckUpdateTime = DateTime.Now.AddDays(-2);
+            Utility.SaveConfig(Config.Instance);
             var form = MainForm.Instance;
             Func<string, object> call = name => typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
             var status = (System.Windows.Forms.ToolStripStatusLabel)typeof(MainForm).GetField("tsMessage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -111,6 +113,8 @@ namespace DuplicateMusicFinder2.Tests
             server.Join(5000);
             listener.Stop();
             Assert.Equal("已发布新版本 99.0.0", status.Text);
+            // The time of the check is saved, so the next start does not check again.
+            Assert.True(DateTime.Now - Utility.GetConfig<Config>().UpdateStat.LastCheckUpdateTime.Value < TimeSpan.FromMinutes(1));
 
             // Nothing listens there any more: the check fails and says why.
             call("RequestUpdateCheck");

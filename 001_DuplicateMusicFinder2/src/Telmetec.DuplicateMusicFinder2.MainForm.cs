@@ -358,11 +358,12 @@ namespace DuplicateMusicFinder2
 
             InitUpdateEvents();
 
-            // The flag is set before the welcome dialogs are shown, so they appear only on the
-            // first launch.
+            // The flag is set and saved before the welcome dialogs are shown, so they appear only
+            // on the first launch.
             if (!Config.Instance.IsAlreadyRun)
             {
                 Config.Instance.IsAlreadyRun = true;
+                Utility.SaveConfig(Config.Instance);
                 Information(Properties.SR.FirstRunWelcome);
                 new DuplicateMusicFinder2.UI.Dialogs.ConfigWizard() { StartPosition = FormStartPosition.CenterScreen }.ShowDialog();
             }
@@ -383,6 +384,7 @@ namespace DuplicateMusicFinder2
             {
                 tsMessage.Text = "正在检查更新....";
                 Config.Instance.UpdateStat.SetLastCheckUpdateTimeToCurrent();
+                Utility.SaveConfig(Config.Instance);
             };
             instance.NoUpdatesFound += delegate
             {
