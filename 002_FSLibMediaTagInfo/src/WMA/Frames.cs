@@ -29,10 +29,9 @@ namespace FSLib.Media.TagInfo.WMA
         /// </summary>
         public void ReadFrameInfo(BinaryReader reader)
         {
-            long start = reader.BaseStream.Position - 16;
-            long size = (long)reader.ReadUInt64();
+            long end = ReadFrameEnd(reader);
             ReadContent(reader);
-            reader.BaseStream.Position = start + Math.Max(size, 24);
+            reader.BaseStream.Position = end;
         }
 
         protected abstract void ReadContent(BinaryReader reader);
@@ -42,9 +41,16 @@ namespace FSLib.Media.TagInfo.WMA
         /// </summary>
         public static void SkipFrame(BinaryReader reader)
         {
+            reader.BaseStream.Position = ReadFrameEnd(reader);
+        }
+
+        /// <summary>
+        /// 读取对象长度（GUID 已读过），返回对象之后的位置
+        /// </summary>
+        static long ReadFrameEnd(BinaryReader reader)
+        {
             long start = reader.BaseStream.Position - 16;
-            long size = (long)reader.ReadUInt64();
-            reader.BaseStream.Position = start + Math.Max(size, 24);
+            return start + Math.Max((long)reader.ReadUInt64(), 24);
         }
 
         protected static string ReadString(BinaryReader reader, int length)
