@@ -53,6 +53,32 @@ namespace DuplicateMusicFinder2.Tests
         }
 
         [Fact]
+        public void AMoveStoppedByAnErrorStillDropsTheFilesItMoved()
+        {
+            ProgramEnvironment.ResetConfig();
+            Config.Instance.WriteDeleteLog = true;
+            using (var dir = ScanTests.MakeLibrary())
+            {
+                var result = ProgramEnvironment.Scan(ProgramEnvironment.NewProject(Path.Combine(dir.Path, "Music")));
+                var song = result["周杰伦/晴天"];
+                var first = song[0];
+                var failing = song.First(s => Path.GetDirectoryName(s.FilePath) != Path.GetDirectoryName(first.FilePath));
+                first.IsChecked = failing.IsChecked = true;
+                // A folder that has the delete log's name stops the move at the second file.
+                Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(failing.FilePath), "_重复音乐删除日志.log"));
+                var target = Directory.CreateDirectory(Path.Combine(dir.Path, "Moved")).FullName;
+
+                Assert.ThrowsAny<Exception>(() => MoveChecked(result, target));
+
+                Assert.False(File.Exists(first.FilePath));
+                Assert.DoesNotContain(first, song);
+                Assert.True(File.Exists(failing.FilePath));
+                Assert.Contains(failing, song);
+            }
+            Config.Instance.WriteDeleteLog = false;
+        }
+
+        [Fact]
         public void MoveToRecycleBinPutsFilesInTheTrash()
         {
             ProgramEnvironment.ResetConfig();

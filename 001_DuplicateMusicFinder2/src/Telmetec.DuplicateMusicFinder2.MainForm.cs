@@ -703,7 +703,17 @@ namespace DuplicateMusicFinder2
             // midway would leave _scanResult out of step with what was actually moved.
             WaitingDialog d = new WaitingDialog() { WorkerCallback = MoveCore, Data = new object[] { path, allitem }, SupportCancel = false };
             d.ShowDialog();
-            Information("处理完成！");
+            // An error stops the worker at that file; the files handled before it are already
+            // gone from the groups.
+            if (d.IsError)
+            {
+                tsMessage.Text = "出现错误：" + d.Exception.Message;
+                log.Error(d.Exception);
+            }
+            else
+            {
+                Information("处理完成！");
+            }
             // This runs after the worker has removed the moved entries from every group. The
             // result list is rebuilt from the same dictionary, so it only shows files that are
             // still in place.
@@ -723,62 +733,69 @@ namespace DuplicateMusicFinder2
             iwd.SetProgressMax(mis.Length);
             iwd.SetInformation("正在处理....");
             int c = 0;
-            foreach (var item in mis)
+            try
             {
-                iwd.SetProgress(++c);
-                iwd.SetCount(c.ToString());
-                iwd.SetInformation("正在处理 " + Path.GetFileName(item.FilePath));
-
-                // A file that has already disappeared is skipped without writing a log entry. It
-                // is still removed from the groups in the cleanup step below, because it is in
-                // mis.
-                if (!File.Exists(item.FilePath))
-                    continue;
-                if (Config.Instance.WriteDeleteLog)
+                foreach (var item in mis)
                 {
-                    // The kept copies are the other unchecked members of every group that contains
-                    // this file. If the whole group was checked, rel is empty and the entry lists
-                    // no kept location.
-                    var rel = _scanResult.Values.Where(s => s.Contains(item)).SelectMany(s => s.Where(m => m != item && !m.IsChecked)).ToArray();
-                    StringBuilder sb = new StringBuilder(1024);
-                    sb.AppendLine("---------------------------------------------------------------");
-                    sb.AppendLine("文件【{0}】已经被删除，相关保留的文件位置：".FormatWith(item.FilePath.AsPathInfo().FileName));
-                    for (int i = 0; i < rel.Length; i++)
+                    iwd.SetProgress(++c);
+                    iwd.SetCount(c.ToString());
+                    iwd.SetInformation("正在处理 " + Path.GetFileName(item.FilePath));
+
+                    // A file that has already disappeared is skipped without writing a log entry. It
+                    // is still removed from the groups in the cleanup step below, because its file
+                    // is gone.
+                    if (!File.Exists(item.FilePath))
+                        continue;
+                    if (Config.Instance.WriteDeleteLog)
                     {
-                        sb.AppendLine("【{0:0000}】 {1}".FormatWith(i + 1, rel[i].FilePath));
+                        // The kept copies are the other unchecked members of every group that contains
+                        // this file. If the whole group was checked, rel is empty and the entry lists
+                        // no kept location.
+                        var rel = _scanResult.Values.Where(s => s.Contains(item)).SelectMany(s => s.Where(m => m != item && !m.IsChecked)).ToArray();
+                        StringBuilder sb = new StringBuilder(1024);
+                        sb.AppendLine("---------------------------------------------------------------");
+                        sb.AppendLine("文件【{0}】已经被删除，相关保留的文件位置：".FormatWith(item.FilePath.AsPathInfo().FileName));
+                        for (int i = 0; i < rel.Length; i++)
+                        {
+                            sb.AppendLine("【{0:0000}】 {1}".FormatWith(i + 1, rel[i].FilePath));
+                        }
+                        // The log goes into the folder of the file being removed, so each source
+                        // folder gets its own log file. Entries are appended, so repeated runs add to
+                        // the same file.
+                        File.AppendAllText(Path.Combine(item.FilePath.AsPathInfo().DirectoryName, "_重复音乐删除日志.log"), sb.ToString(), Encoding.Unicode);
                     }
-                    // The log goes into the folder of the file being removed, so each source
-                    // folder gets its own log file. Entries are appended, so repeated runs add to
-                    // the same file.
-                    File.AppendAllText(Path.Combine(item.FilePath.AsPathInfo().DirectoryName, "_重复音乐删除日志.log"), sb.ToString(), Encoding.Unicode);
-                }
-                // IsNullOrEmpty treats both null and an empty string as a request to delete, so
-                // neither one is treated as a folder.
-                if (newPath.IsNullOrEmpty())
-                {
-                    FileOperation.Delete(item.FilePath, true, true);
-                }
-                else
-                {
-                    // AutoAvoidConflict picks a free name inside the target folder. Two files with
-                    // the same name from different folders can then both be moved without
-                    // File.Move failing on an existing file.
-                    var ppi = Path.Combine(newPath, item.FilePath.AsPathInfo().FileName).AsPathInfo().AutoAvoidConflict();
-                    File.Move(item.FilePath, ppi.Path);
-                }
+                    // IsNullOrEmpty treats both null and an empty string as a request to delete, so
+                    // neither one is treated as a folder.
+                    if (newPath.IsNullOrEmpty())
+                    {
+                        FileOperation.Delete(item.FilePath, true, true);
+                    }
+                    else
+                    {
+                        // AutoAvoidConflict picks a free name inside the target folder. Two files with
+                        // the same name from different folders can then both be moved without
+                        // File.Move failing on an existing file.
+                        var ppi = Path.Combine(newPath, item.FilePath.AsPathInfo().FileName).AsPathInfo().AutoAvoidConflict();
+                        File.Move(item.FilePath, ppi.Path);
+                    }
 
+                }
             }
-
-            iwd.SetInformation("一点点清理工作....");
-            // Only the lists inside the dictionary are changed. No keys are added or removed, so
-            // enumerating Keys while doing this is allowed.
-            var list = mis.ToList();
-            foreach (var i in _scanResult.Keys)
+            finally
             {
-                var slist = _scanResult[i];
-                // ToArray takes a snapshot first, because removing from slist while the Where
-                // query is still running over it would throw.
-                slist.Where(s => list.Contains(s)).ToArray().ForEach(s => slist.Remove(s));
+                iwd.SetInformation("一点点清理工作....");
+                // Only the lists inside the dictionary are changed. No keys are added or removed, so
+                // enumerating Keys while doing this is allowed.
+                // A file that failed stays where it was, so only the files that are gone leave the
+                // groups, also when an error stopped the loop.
+                var list = mis.Where(s => !File.Exists(s.FilePath)).ToList();
+                foreach (var i in _scanResult.Keys)
+                {
+                    var slist = _scanResult[i];
+                    // ToArray takes a snapshot first, because removing from slist while the Where
+                    // query is still running over it would throw.
+                    slist.Where(s => list.Contains(s)).ToArray().ForEach(s => slist.Remove(s));
+                }
             }
 
         }
