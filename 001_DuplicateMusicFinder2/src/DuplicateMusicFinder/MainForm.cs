@@ -63,17 +63,15 @@ namespace DuplicateMusicFinder
             public ListViewItem ListItem { get; set; }
 
             /// <summary>
-            /// When exactly one of the two is lossless, the result falls to file size. When both
-            /// are lossless d1 wins; when neither is, d1 never wins.
+            /// When exactly one of the two is lossless, that one wins. Otherwise the larger file
+            /// wins.
             /// </summary>
             public static bool operator >(MediaInfo d1, MediaInfo d2)
             {
                 //优先选择较大的、无损的
                 if (d1.IsLoseless ^ d2.IsLoseless)
-                    return d1.FileSize > d2.FileSize;//只有一个是无损压缩
-                if (d1.IsLoseless)
-                    return true;
-                return false;
+                    return d1.IsLoseless;//只有一个是无损压缩
+                return d1.FileSize > d2.FileSize;
             }
             public static bool operator <(MediaInfo d1, MediaInfo d2) { return !(d1 > d2); }
         }
@@ -387,8 +385,8 @@ namespace DuplicateMusicFinder
         /// <summary>
         /// Recomputes the whole group on each addition. Exactly one copy, the best by operator
         /// &gt;, keeps IsSelected false, and every other copy is marked as suggested for deletion.
-        /// Example: an MP3 of 5 MB and a FLAC of 30 MB have one lossless side, 30 &gt; 5, so the
-        /// FLAC is kept and the MP3 selected.
+        /// Example: an MP3 of 5 MB and a FLAC of 30 MB have one lossless side, so the FLAC is kept
+        /// and the MP3 selected.
         /// </summary>
         void JudgeMediaLevel(List<MediaInfo> list)
         {
@@ -400,8 +398,8 @@ namespace DuplicateMusicFinder
             for (int i = 1; i < list.Count; i++)
             {
                 var r = list[i];
-                // Between two lossy copies the earlier one stays best; between two lossless copies
-                // the later one replaces it.
+                // Between two lossy or two lossless copies the larger one is best; on equal sizes
+                // the earlier one stays.
                 if (r > me)
                 {
                     me=r;
