@@ -2,6 +2,7 @@ using System.Linq;
 using DuplicateMusicFinder2.Media;
 using DuplicateMusicFinder2.Media.Plugins;
 using Xunit;
+using OldMediaInfo = DuplicateMusicFinder.MainForm.MediaInfo;
 
 namespace DuplicateMusicFinder2.Tests
 {
@@ -51,6 +52,10 @@ namespace DuplicateMusicFinder2.Tests
             Assert.True(new TrackNumberFilter().ProcessInfo(media));
             Assert.Equal(new[] { "Beyond" }, media.Artist);
             Assert.Equal(new[] { "7th Heaven" }, media.Title);
+
+            var untitled = new MediaInfo { Artist = new[] { "Beyond" } };
+            Assert.True(new TrackNumberFilter().ProcessInfo(untitled));
+            Assert.Null(untitled.Title);
         }
 
         [Fact]
@@ -60,6 +65,12 @@ namespace DuplicateMusicFinder2.Tests
             var lossy = new MediaInfo { FileSize = 20 };
             var lossless = new MediaInfo { FileSize = 20, IsLoseless = true };
             Assert.Equal(new[] { lossless, lossy, small }, new[] { small, lossy, lossless }.OrderByDescending(s => s).ToArray());
+
+            // The older window keeps a lossless copy over a lossy one, and else the larger.
+            var flac = new OldMediaInfo { FileSize = 10, IsLoseless = true };
+            var mp3 = new OldMediaInfo { FileSize = 20 };
+            Assert.True(flac > mp3);
+            Assert.True(mp3 > new OldMediaInfo { FileSize = 5 });
         }
     }
 }

@@ -22,13 +22,15 @@ namespace DuplicateMusicFinder2.Media.Plugins
         public bool ProcessInfo(MediaInfo media)
         {
             // Removes numeric entries from Artist and Title; if every entry is numeric the result
-            // is an empty array. Always reports success.
-            media.Artist = (from s in media.Artist
-                            where !_numberFilterReg.IsMatch(s)
-                            select s).ToArray();
-            media.Title = (from s in media.Title
-                           where !_numberFilterReg.IsMatch(s)
-                           select s).ToArray();
+            // is an empty array, and a null one is left as it is. Always reports success.
+            if (media.Artist != null)
+                media.Artist = (from s in media.Artist
+                                where !_numberFilterReg.IsMatch(s)
+                                select s).ToArray();
+            if (media.Title != null)
+                media.Title = (from s in media.Title
+                               where !_numberFilterReg.IsMatch(s)
+                               select s).ToArray();
             return true;
         }
 
