@@ -435,8 +435,7 @@ namespace DuplicateMusicFinder2
 
         private void resultList_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
-            // Checking a box makes Move available. Note that selection changes also set this flag,
-            // and whichever event fired last decides the result.
+            // Checking a box makes Move available. Selection changes set this flag the same way.
             tbMoveTo.Enabled = resultList.CheckedIndices.Count > 0;
         }
 
@@ -509,7 +508,7 @@ namespace DuplicateMusicFinder2
 
         void resultList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            tbMoveTo.Enabled = resultList.SelectedIndices.Count > 0;
+            tbMoveTo.Enabled = resultList.CheckedIndices.Count > 0;
         }
 
         void MainForm_CurrentProjectChanged(object sender, EventArgs e)
@@ -645,6 +644,7 @@ namespace DuplicateMusicFinder2
             {
                 tsMessage.Text = "";
             }
+            d.Dispose();
         }
 
         /// <summary>
@@ -714,6 +714,7 @@ namespace DuplicateMusicFinder2
             {
                 Information("处理完成！");
             }
+            d.Dispose();
             // This runs after the worker has removed the moved entries from every group. The
             // result list is rebuilt from the same dictionary, so it only shows files that are
             // still in place.

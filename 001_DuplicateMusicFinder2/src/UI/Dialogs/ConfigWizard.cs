@@ -52,10 +52,10 @@ namespace DuplicateMusicFinder2.UI.Dialogs {
 			c.IgnoreWords.Clear();
 			c.IgnoreWords.AddRange( ocIgnoreWords.GetItems<string>() );
 
-			DialogBase.Information( "配置已经保存." );
             // Writes the whole in-memory Config instance, which the lines above have already
             // changed.
             Utility.SaveConfig( c );
+			DialogBase.Information( "配置已经保存." );
             return base.OnOk();
         }
     }
