@@ -66,6 +66,12 @@ namespace DuplicateMusicFinder2.Tests
                 Assert.True(withHeader.HasValidAPEV2Tag);
                 Assert.Equal(new[] { "晴天", "周杰伦", "叶惠美" }, new[] { withHeader.Title, withHeader.Artist, withHeader.Album });
 
+                // 头部与带只读标志的条目写回时，标志保持不变
+                Assert.Equal(header, new TagHeader(header).getBytes());
+                var item = tag.Take(20).ToArray();
+                item[4] = 1;
+                Assert.Equal(item, new TagItem(item, 0).getRawContent());
+
                 var none = new APEV2Tag(dir.File("c.ape", new byte[300]));
                 Assert.False(none.HasValidAPEV2Tag);
                 Assert.Equal(new[] { "", "", "" }, new[] { none.Title, none.Artist, none.Album });

@@ -95,6 +95,7 @@ namespace FSLib.Media.TagInfo.APEV2
             Array.Copy(b, 0, temp, 16, 4);
 
 			//flag
+			b = BitConverter.GetBytes(flag);
             Array.Copy(b, 0, temp, 20, 4);
 
 			return temp;

@@ -144,7 +144,7 @@ namespace FSLib.Media.TagInfo.APEV2
 		private void checkCommon()
 		{
 			//是否为常见的
-			common =! (COMMON.IndexOf("|"+id.ToLower()) == -1);
+			common =! (COMMON.IndexOf("|"+id.ToLower()+"|") == -1);
 		}
 		/**
 		 * 获取tag item的内容
@@ -189,9 +189,9 @@ namespace FSLib.Media.TagInfo.APEV2
 			offset = offset + 4;
 
 			//item的flag
-			b = new byte[4];
+			b = BitConverter.GetBytes(this.flag);
 
-			// The flag is always written as four zero bytes, whatever flag was parsed.
+			// The parsed flag is written back as it was read.
 			Array.Copy(b, 0, this.raw, offset, 4);
 
 			offset = offset + 4;
