@@ -56,6 +56,13 @@ namespace DuplicateMusicFinder2.Tests
                 var again = new FlacTagger(path);
                 Assert.Equal("七里香", again.Title);
                 Assert.Equal("周杰伦", again.Artist);
+
+                // 不重新读取再保存一次；删去唯一的值后该名称不再有值
+                Assert.True(tag.SetTag("title", "稻香"));
+                Assert.True(tag.RemoveTag("album", 0));
+                Assert.Null(tag.Album);
+                tag.SaveTag();
+                Assert.Equal(MakeFlac("ARTIST=周杰伦", "TITLE=稻香"), File.ReadAllBytes(path));
             }
             finally
             {

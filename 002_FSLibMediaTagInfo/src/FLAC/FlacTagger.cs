@@ -239,6 +239,9 @@ namespace FSLib.Media.TagInfo.FLAC
                 File.Delete(filename);
 
                 File.Move(filename + ".tmp",filename);
+                // The new comment block now ends here, so a later SaveTag copies from the right
+                // place without another Read.
+                this.offsetEnd = this.offsetStart + vorTagHeader.Length;
             }finally{
 
                 if (fs != null)
@@ -818,6 +821,11 @@ namespace FSLib.Media.TagInfo.FLAC
             if ((this.tags.ContainsKey(name)) && (index >= 0) && (index < this.tags[name].Count))
             {
                 this.tags[name].RemoveAt(index);
+                // A name without values is dropped, as the properties expect a first value.
+                if (this.tags[name].Count == 0)
+                {
+                    this.tags.Remove(name);
+                }
                 return true;
             }
             else
