@@ -103,6 +103,10 @@ namespace DuplicateMusicFinder2.Tests
                 Assert.Equal(new[] { "晴天", "周杰伦", "叶惠美" }, new[] { tag.Title, tag.Artist, tag.Album });
 
                 Assert.False(new WMATagger().ReadTag(dir.File("b.wma", TagFiles.Mp3V23("a", "b", "c"))));
+
+                // 另一个程序正在读取时也能读出
+                using (new FileStream(tag.FilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    Assert.True(new WMATagger().ReadTag(tag.FilePath));
             }
         }
     }

@@ -64,9 +64,9 @@ namespace FSLib.Media.TagInfo.WMA
             FileStream fs = null;
             try
             {
-                // FileMode.Open with no access argument asks for read/write access, so a read-only
-                // or locked file fails to open and ReadTag returns false.
-                fs = new FileStream(filepath, FileMode.Open);
+                // Read access is enough, so a read-only file or one that another reader holds
+                // opens; a file locked against reading returns false.
+                fs = new FileStream(filepath, FileMode.Open, FileAccess.Read, FileShare.Read);
             }
             catch (Exception)
             {
@@ -89,39 +89,47 @@ namespace FSLib.Media.TagInfo.WMA
                 fs.Close();
                 return false;
             }
-            BinaryReader binread = new BinaryReader(fs);
-            // The 64-bit size counts from the start of the file and includes the 24-byte tag
-            // header; the loop below stops at this offset.
-            TagSize = binread.ReadUInt64();
-            StandardTagFrame = new StandardTagFrame();
-            ExtTagFrame = new ExtTagFrame();
-            // This skips the remaining 6 header bytes, so the first frame starts at offset 30.
-            fs.Seek(6, SeekOrigin.Current);
-            string headerString;
-            // The loop also stops at the end of the file, in case the declared size is larger than
-            // the file.
-            while (fs.Position < (long)TagSize && fs.Position < FileSize)
+            // A truncated frame throws inside the loop; the file is closed all the same.
+            try
             {
-                binread.Read(buffer, 0, 16);
-                headerString = System.Text.Encoding.ASCII.GetString(buffer);
-                if (StandardTagFrame.IsValidFrame(headerString))
+                BinaryReader binread = new BinaryReader(fs);
+                // The 64-bit size counts from the start of the file and includes the 24-byte tag
+                // header; the loop below stops at this offset.
+                TagSize = binread.ReadUInt64();
+                StandardTagFrame = new StandardTagFrame();
+                ExtTagFrame = new ExtTagFrame();
+                // This skips the remaining 6 header bytes, so the first frame starts at offset 30.
+                fs.Seek(6, SeekOrigin.Current);
+                string headerString;
+                // The loop also stops at the end of the file, in case the declared size is larger than
+                // the file.
+                while (fs.Position < (long)TagSize && fs.Position < FileSize)
                 {
-                    StandardTagFrame.ReadFrameInfo(binread);
+                    binread.Read(buffer, 0, 16);
+                    headerString = System.Text.Encoding.ASCII.GetString(buffer);
+                    if (StandardTagFrame.IsValidFrame(headerString))
+                    {
+                        StandardTagFrame.ReadFrameInfo(binread);
+                    }
+                    else if (ExtTagFrame.IsValidFrame(headerString))
+                    {
+                        ExtTagFrame.ReadFrameInfo(binread);
+                    }
+                    else
+                    {
+                        // Each frame handler is expected to move the reader past the whole frame; if
+                        // one leaves the position where it was, the loop never ends.
+                        FrameBase.SkipFrame(binread);
+                    }
                 }
-                else if (ExtTagFrame.IsValidFrame(headerString))
-                {
-                    ExtTagFrame.ReadFrameInfo(binread);
-                }
-                else
-                {
-                    // Each frame handler is expected to move the reader past the whole frame; if
-                    // one leaves the position where it was, the loop never ends.
-                    FrameBase.SkipFrame(binread);
-                }
+                IsValidWMAFile = true;
+                fs.Close();
+                return true;
             }
-            IsValidWMAFile = true;
-            fs.Close();
-            return true;
+            finally
+            {
+                fs.Close();
+            }
         }
     }
 }
