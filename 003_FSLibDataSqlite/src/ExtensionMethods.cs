@@ -67,9 +67,15 @@ namespace FSLib.Data.Sqlite
             bool temp = command.Connection.IsOpen();
             if (!temp) command.Connection.Open();
             long result = 0;
-            command.ExecuteNonQuery();
-            result = command.Connection.GetLastInsertID();
-            if (!temp) command.Connection.Close();
+            try
+            {
+                command.ExecuteNonQuery();
+                result = command.Connection.GetLastInsertID();
+            }
+            finally
+            {
+                if (!temp) command.Connection.Close();
+            }
             return result;
         }
     }
