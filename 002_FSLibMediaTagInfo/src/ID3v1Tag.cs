@@ -115,9 +115,9 @@ namespace FSLib.Media.TagInfo
           }
           else
           {
-              _comments = ID3Helper.GetNativeEncoding().GetString(strBuff, 0, 28);
+              _comments = GetTrimedString(ID3Helper.GetNativeEncoding().GetString(strBuff, 0, 28));
               // The track is assigned through the property, so a value of 0 becomes null. The
-              // comment is not trimmed here, so it keeps its trailing zeros.
+              // comment stops at its first zero, as the other fields do.
               TrackNum = strBuff[29];
           }
 
@@ -130,13 +130,17 @@ namespace FSLib.Media.TagInfo
           }
 
 
-          //move the internal positing 9 bytes back from the start of the tag, 128+9=137
-          reader.BaseStream.Position=length-137;
-          //read 9 bytes in, should just get the text for Lyrics200
-          string Lyrics200=new string(reader.ReadChars(9));
-          //if it's Lyrics200 then there are more Lyrics tags. . .see the documenation for
-          //Lyrics3V2Tag
-          _lyrics3v2FoundFlag=(Lyrics200=="LYRICS200");
+          //a file too short for the marker and its size (128+15=143) holds no Lyrics3V2 tag
+          if(length>=143)
+          {
+            //move the internal positing 9 bytes back from the start of the tag, 128+9=137
+            reader.BaseStream.Position=length-137;
+            //read 9 bytes in, should just get the text for Lyrics200
+            string Lyrics200=new string(reader.ReadChars(9));
+            //if it's Lyrics200 then there are more Lyrics tags. . .see the documenation for
+            //Lyrics3V2Tag
+            _lyrics3v2FoundFlag=(Lyrics200=="LYRICS200");
+          }
 
           //if there are lyrics tags, then we read six 0-9 chars that give the length of the Lyrics tag
           if(_lyrics3v2FoundFlag)
@@ -264,10 +268,8 @@ namespace FSLib.Media.TagInfo
       System.Nullable<short> tempYear;
       try
       {
-        //pass it to byte first, cause convert to short ignores/throws clipping errors if 
-        //the value is too long (like all 4 spaces, 4801 = '    ')
-        System.Nullable<byte> vt1=ID3Helper.ConvertStringToByte(yearText);
-        tempYear=(vt1.HasValue?new System.Nullable<short>((short)vt1.Value):(System.Nullable<short>)null);
+        //read as a short, as the tag's own year is read, so a year such as 2003 fits
+        tempYear=ID3Helper.ConvertStringToShort(yearText);
       }
       catch(FormatException)
       {
@@ -324,6 +326,8 @@ namespace FSLib.Media.TagInfo
       br.Write(_genre);
       br.Close();
       fs.Close();
+      //the file holds a tag now, so the next Write overwrites it
+      _foundTag=true;
     }
 
 
@@ -341,7 +345,7 @@ namespace FSLib.Media.TagInfo
         }
         else
         {
-          _album=value;
+          _album=value.Trim();
         }
       }
     }
@@ -360,7 +364,7 @@ namespace FSLib.Media.TagInfo
         }
         else
         {
-          _artist=value;
+          _artist=value.Trim();
         }
       }
     }
