@@ -129,8 +129,10 @@ namespace FSLib.Media.TagInfo
             default:
               return frequency;
           }
-        case LevelTypes.MPEG2:
         case LevelTypes.MPEG2_5:
+          //MPEG 2.5 rates are half of the MPEG 2 ones: 11025, 12000 and 8000
+          return GetFrequency(LevelTypes.MPEG2, byteValue)/2;
+        case LevelTypes.MPEG2:
           switch(searchValue)
           {
             case 0x00:
@@ -554,18 +556,18 @@ namespace FSLib.Media.TagInfo
       switch(_layer)
       {
         case LayerTypes.MPEGLayer1:
-        case LayerTypes.MPEGLayer2:
           if(!_paddingFlag)
           {
             paddingSize=0;
           }
           else
           {
-            paddingSize=4;
+            paddingSize=1;
           }
-          // This computes ((12 × bitrate / frequency) + padding) × 4. The padding unit is 4 bytes
-          // here, because the Layer 1 slot size is 4 bytes.
+          // This computes ((12 × bitrate / frequency) + padding) × 4. The padding is one slot,
+          // and the Layer 1 slot size is 4 bytes.
           return (int)Math.Round((12*((_bitrate*1000)/(double)_frequency)+paddingSize)*4);
+        case LayerTypes.MPEGLayer2:
         case LayerTypes.MPEGLayer3:
           if(!_paddingFlag)
           {
@@ -575,10 +577,10 @@ namespace FSLib.Media.TagInfo
           {
             paddingSize=1;
           }
-          // This computes 144 × bitrate / frequency + padding. For example, 128 kbit/s at 44100 Hz
-          // gives 417.96 + 0, floored to 417. A frequency of 0 from a reserved code makes the
-          // division infinite.
-          return (int)Math.Round(Math.Floor(144*((_bitrate*1000)/(double)_frequency)+paddingSize));
+          // This computes 144 × bitrate / frequency + padding, or 72 × for Layer 3 of MPEG 2 and
+          // 2.5. For example, 128 kbit/s at 44100 Hz gives 417.96 + 0, floored to 417. A
+          // frequency of 0 from a reserved code makes the division infinite.
+          return (int)Math.Round(Math.Floor((_layer==LayerTypes.MPEGLayer3&&_level!=LevelTypes.MPEG1?72:144)*((_bitrate*1000)/(double)_frequency)+paddingSize));
         default:
           return 0;
       }
