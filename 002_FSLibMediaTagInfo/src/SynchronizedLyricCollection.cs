@@ -78,7 +78,7 @@ namespace FSLib.Media.TagInfo
 
 		public bool AllowNew
 		{
-			get { return true; }
+			get { return false; }
 		}
 
 		public bool AllowRemove
@@ -109,11 +109,13 @@ namespace FSLib.Media.TagInfo
 
 		protected override void OnInsertComplete(int index, object value)
 		{
-			OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, index));
+			this.InnerList.Sort();
+			OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, this.InnerList.IndexOf(value)));
 		}
 
 		/// <summary>
-		/// Sorts first, so the index given in ev may point to a different item once handlers run.
+		/// Sorts first. An added item is reported at the index it has after the sort; removing an
+		/// item leaves the rest in order.
 		/// </summary>
 		protected virtual void OnListChanged(ListChangedEventArgs ev)
 		{
@@ -138,7 +140,8 @@ namespace FSLib.Media.TagInfo
 		{
 			if (oldValue != newValue)
 			{
-				OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, index));
+				this.InnerList.Sort();
+				OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, this.InnerList.IndexOf(newValue)));
 			}
 		}
 
