@@ -11,12 +11,18 @@ namespace FSLib.Media.TagInfo
 		internal ID3DurationHoursMinutesFrame(byte[] A_0) : base(A_0)
 		{
 			// The stored text is split on ':' and read as hours then minutes, so "2:05" gives 2 h
-			// 5 min. Text without a colon or with non-numeric parts throws here.
+			// 5 min. The standard four digits "0205" are read the same way, and empty text leaves
+			// the duration at zero. Non-numeric parts throw here.
 			string text = this.Text;
-			string[] strArray = text.Split(new char[] { ':' });
-			int num = int.Parse(strArray[0]);
-			int minutes = int.Parse(strArray[1]);
-			this._duration = new TimeSpan(num, minutes, 0);
+			if (!string.IsNullOrEmpty(text))
+			{
+				if (text.IndexOf(':') < 0 && text.Length == 4)
+					text = text.Insert(2, ":");
+				string[] strArray = text.Split(new char[] { ':' });
+				int num = int.Parse(strArray[0]);
+				int minutes = int.Parse(strArray[1]);
+				this._duration = new TimeSpan(num, minutes, 0);
+			}
 		}
 
 		public ID3DurationHoursMinutesFrame(TextEncodingTypes textEncodingType) : base(textEncodingType)
@@ -34,7 +40,7 @@ namespace FSLib.Media.TagInfo
 			// it.
 			if (!this._duration.Equals(TimeSpan.Zero))
 			{
-				base.Text = this._duration.Hours.ToString() + ":" + this._duration.Minutes.ToString();
+				base.Text = ((int)this._duration.TotalHours).ToString() + ":" + this._duration.Minutes.ToString();
 			}
 			else
 			{

@@ -108,9 +108,9 @@ namespace FSLib.Media.TagInfo
 					{
 						try
 						{
-							// The cast is unchecked by default, so 300 becomes 44 and the
-							// OverflowException catch only runs in a checked build.
-							genreIndex = (byte)intGenreId;
+							// The cast is checked, so a number over 255 is reported as an invalid
+							// genre instead of wrapping to another one.
+							genreIndex = checked((byte)intGenreId);
 
 							if (GenreInfoCollection.IsValidGenre(genreIndex))
 							{
@@ -130,8 +130,8 @@ namespace FSLib.Media.TagInfo
 					}
 					else if (text.StartsWith("("))
 					{
-						// Splits on both parentheses and keeps only the non-numeric pieces, so
-						// "(17)Rock" adds "Rock" and drops the index 17.
+						// Splits on both parentheses; an index adds its genre's name and other
+						// pieces are added as they are, so "(17)Live" adds "Rock" and "Live".
 						string[] possibleGenreIndexes = text.Split(
 							presetGenreIndexTag,
 							StringSplitOptions.RemoveEmptyEntries);
@@ -141,6 +141,15 @@ namespace FSLib.Media.TagInfo
 							if (!Int32.TryParse(item, out intGenreId))
 							{
 								CombineGenre(item);
+							}
+							else if (intGenreId >= 0 && intGenreId <= byte.MaxValue && GenreInfoCollection.IsValidGenre((byte)intGenreId))
+							{
+								CombineGenre(GenreInfoCollection.GetGenreName((byte)intGenreId));
+							}
+							else
+							{
+								Exceptions.Add(
+									new ID3InvalidGenreException(this, item));
 							}
 						}
 					}
@@ -228,13 +237,13 @@ namespace FSLib.Media.TagInfo
 		}
 
         /// <summary>
-        /// Compares with an empty string, so a null _genre still counts as set.
+        /// A null or empty _genre alone does not count as set.
         /// </summary>
         public override Boolean IsSet
         {
             get
             {
-                return _genre != string.Empty || _isCover || _isRemix;
+                return !String.IsNullOrEmpty(_genre) || _isCover || _isRemix;
             }
         }
 

@@ -52,11 +52,14 @@ namespace FSLib.Media.TagInfo
             // The owner identifier runs up to the first separator byte; everything after that byte
             // is the private data, so the identifier itself can never contain the separator.
             int pos = Array.IndexOf(bytes, ID3Helper.ByteSpliter);
+            // Without a separator the whole frame is the identifier and there is no data.
+            if (pos < 0)
+                pos = bytes.Length;
             // The identifier is read as ISO-8859-1, one byte per character, which matches how
             // GetFrameBytes writes it back.
             _ownerIdentifier = new string(ID3Helper.GetISOEncoding().GetChars(bytes, 0, pos));
             // The data starts one byte past the separator, skipping the separator itself.
-            _privateData = ID3Helper.BufferCopy(bytes, pos + 1);
+            _privateData = pos < bytes.Length ? ID3Helper.BufferCopy(bytes, pos + 1) : new byte[0];
         }
 
         /// <summary>
@@ -144,7 +147,7 @@ namespace FSLib.Media.TagInfo
         {
             // A frame counts as set only when it has both a non-empty identifier and at least one
             // byte of data.
-            get { return (this._ownerIdentifier != string.Empty && this._privateData.Length > 0); }
+            get { return (!string.IsNullOrEmpty(this._ownerIdentifier) && this._privateData != null && this._privateData.Length > 0); }
         }
 
         /// <summary>

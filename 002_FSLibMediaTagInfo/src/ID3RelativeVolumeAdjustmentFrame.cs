@@ -38,9 +38,9 @@ namespace FSLib.Media.TagInfo
 
 		/// <summary>
 		/// This is the bit width of every volume and peak field that follows; the parser accepts
-		/// only 16.
+		/// only 16, and a new frame starts at 16, the width GetFrameBytes writes.
 		/// </summary>
-		private byte bitsRepresentingPeakVolume;
+		private byte bitsRepresentingPeakVolume = 16;
 
 		
 		/// <summary>Constructs an "empty" instance of the ID3RelativeVolumeAdjustmentFrame class.</summary>

@@ -112,13 +112,9 @@ namespace FSLib.Media.TagInfo
             get { return "Reverb"; }
         }
 
-        /// <summary>
-        /// Reports RelativeVolumeAdjustment as its type, so code keyed on FrameType sees this frame
-        /// under that type.
-        /// </summary>
         public override FrameTypes FrameType
         {
-            get { return FrameTypes.RelativeVolumeAdjustment; }
+            get { return FrameTypes.Reverb; }
         }
 
         /// <summary>
