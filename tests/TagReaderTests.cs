@@ -71,6 +71,10 @@ namespace DuplicateMusicFinder2.Tests
                 var item = tag.Take(20).ToArray();
                 item[4] = 1;
                 Assert.Equal(item, new TagItem(item, 0).getRawContent());
+                var binary = TagFiles.ApeTag("Cover=x").Take(14).Concat(new byte[] { 0xFF, 0xFE }).ToArray();
+                binary[0] = 2;
+                binary[4] = 2;
+                Assert.Equal(binary, new TagItem(binary, 0).getRawContent());
 
                 var none = new APEV2Tag(dir.File("c.ape", new byte[300]));
                 Assert.False(none.HasValidAPEV2Tag);

@@ -40,6 +40,10 @@ namespace FSLib.Media.TagInfo.APEV2
 		/// 二进制内容
 		/// </summary>
 		private byte[] raw;
+		/// <summary>
+		/// 二进制条目读到的内容，写回时原样使用
+		/// </summary>
+		private byte[] binaryContent;
 
 		/**
 		 * 实例化一个TagItem
@@ -131,6 +135,13 @@ namespace FSLib.Media.TagInfo.APEV2
 					// Content that runs past the end of the array throws, and the catch below
 					// marks the item invalid instead of rethrowing.
 					this.content = Encoding.UTF8.GetString(data, 8 + offset + offset2, Length);
+					// Bits 1-2 of the flag equal to 1 mark binary content, which text decoding
+					// would change, so its bytes are kept.
+					if ((this.flag >> 1 & 3) == 1)
+					{
+						this.binaryContent = new byte[Length];
+						Array.Copy(data, 8 + offset + offset2, this.binaryContent, 0, Length);
+					}
 					this.valid = true;
 
 					checkCommon();
@@ -161,6 +172,7 @@ namespace FSLib.Media.TagInfo.APEV2
 		public  void setContent(String content)
 		{
 			this.content = content;
+			this.binaryContent = null;
 		}
 		/**
 		 * 获取tag item的name(id)
@@ -177,7 +189,7 @@ namespace FSLib.Media.TagInfo.APEV2
 			int offset = 0;
 
 			byte[] idB = Encoding.UTF8.GetBytes(this.id);
-			byte[] contentB = Encoding.UTF8.GetBytes(this.content);
+			byte[] contentB = this.binaryContent ?? Encoding.UTF8.GetBytes(this.content);
 
 			//内容总长(字符+长度(4)+flag(4)+结尾符(1))
 			this.raw = new byte[9 + idB.Length + contentB.Length];
