@@ -604,7 +604,7 @@ namespace DuplicateMusicFinder2
             private set;
         }
 
-        private static MainForm _instace;
+        private static MainForm _instance;
         /// <summary>
         /// 获取当前的实例
         /// </summary>
@@ -614,7 +614,7 @@ namespace DuplicateMusicFinder2
             {
                 // The single instance is created lazily on first access. The check is not locked,
                 // so the first call is expected to come from the UI thread.
-                return _instace ?? (_instace = new MainForm());
+                return _instance ?? (_instance = new MainForm());
             }
         }
         private string _text;
@@ -671,7 +671,7 @@ namespace DuplicateMusicFinder2
         private void ExecuteCallback(object sender, IWaitingDialog ui)
         {
             _executor = new Task.TaskExecutor(this.CurrentProject);
-            Action<string> _statusUpdater = delegate(string s) { tsMessage.Text = s; };
+            Action<string> statusUpdater = delegate(string s) { tsMessage.Text = s; };
 
             _executor.MaxCountChanged += delegate { ui.SetProgressMax(_executor.MaxCount); };
             _executor.CurrentCountChanged += delegate { ui.SetProgress(_executor.CurrentCount); };
@@ -680,7 +680,7 @@ namespace DuplicateMusicFinder2
 
             _executor.DetailMessageChanged += delegate
             {
-                Invoke(_statusUpdater, _executor.DetailMessage);
+                Invoke(statusUpdater, _executor.DetailMessage);
             };
 
             _executor.ExecuteStep();
@@ -776,8 +776,8 @@ namespace DuplicateMusicFinder2
                         // AutoAvoidConflict picks a free name inside the target folder. Two files with
                         // the same name from different folders can then both be moved without
                         // File.Move failing on an existing file.
-                        var ppi = Path.Combine(newPath, item.FilePath.AsPathInfo().FileName).AsPathInfo().AutoAvoidConflict();
-                        File.Move(item.FilePath, ppi.Path);
+                        var target = Path.Combine(newPath, item.FilePath.AsPathInfo().FileName).AsPathInfo().AutoAvoidConflict();
+                        File.Move(item.FilePath, target.Path);
                     }
 
                 }

@@ -20,7 +20,7 @@ namespace DuplicateMusicFinder
     {
         List<string> fileList;// 需扫描的文件列表
         Dictionary<string, List<MediaInfo>> duplicateList;//重复文档列表
-        List<ListViewItem> lvc;
+        List<ListViewItem> listItems;
 
 
         FolderBrowserDialog folderDlg = new FolderBrowserDialog() { Description = "请选择要扫描的文件夹" };
@@ -226,18 +226,18 @@ namespace DuplicateMusicFinder
             OperationForm f = new OperationForm(bgw);
             f.ShowDialog();
             dupList.Items.Clear();
-            // lvc is filled by AddItemToList, the last step of bgw_DoWork, and is read only after
+            // listItems is filled by AddItemToList, the last step of bgw_DoWork, and is read only after
             // the dialog returns.
-            dupList.Items.AddRange(lvc.ToArray());
+            dupList.Items.AddRange(listItems.ToArray());
         }
 
         private void bgw_DoWork(object sender, DoWorkEventArgs e)
         {            
             ScanStatus st = new ScanStatus();
             // The steps must run in this order: each reads or replaces what the one before filled
-            // (fileList, then duplicateList, then the filtered duplicateList, then lvc).
+            // (fileList, then duplicateList, then the filtered duplicateList, then listItems).
             ScanFiles(st);//扫描文档
-            ComputeMeidaInfo(st);//计算文档
+            ComputeMediaInfo(st);//计算文档
             PreProcess(st);//进行预处理
             AddItemToList(st);
         }
@@ -336,7 +336,7 @@ namespace DuplicateMusicFinder
 
 
 
-        void ComputeMeidaInfo(ScanStatus st)
+        void ComputeMediaInfo(ScanStatus st)
         {
             st.Operation = "正在收集音乐文件信息并查找重复项，请稍候……";
             bgw.ReportProgress(0, st);
@@ -394,20 +394,20 @@ namespace DuplicateMusicFinder
             {
                 item.IsSelected = false;
             }
-            var me = list[0];
+            var best = list[0];
             for (int i = 1; i < list.Count; i++)
             {
                 var r = list[i];
                 // Between two lossy or two lossless copies the larger one is best; on equal sizes
                 // the earlier one stays.
-                if (r > me)
+                if (r > best)
                 {
-                    me=r;
+                    best=r;
                 }
             }
             foreach (var item in list)
             {
-                item.IsSelected = item != me;
+                item.IsSelected = item != best;
             }
         }
 
@@ -568,7 +568,7 @@ namespace DuplicateMusicFinder
             st.TotalCount = duplicateList.Count;
             st.CurrentCount = 0;
             st.ErrorCount = st.SuccRead = 0;
-            lvc = new List<ListViewItem>(duplicateList.Values.Sum(s => s.Count));
+            listItems = new List<ListViewItem>(duplicateList.Values.Sum(s => s.Count));
             foreach (var key in duplicateList.Keys)
             {
                 var files = duplicateList[key];
@@ -592,7 +592,7 @@ namespace DuplicateMusicFinder
                     li.UseItemStyleForSubItems = true;
                     // StartDelete reads each check box back through this reference.
                     item.ListItem = li;
-                    lvc.Add(li);
+                    listItems.Add(li);
                 }
             }
         }

@@ -52,7 +52,7 @@ namespace DuplicateMusicFinder2.Task
         /// Config do not affect a scan already set up.
         /// </summary>
         List<string> _fileWhiteList = Config.Instance.FileWhiteList;
-        List<string> _directoryList = Config.Instance.DirectoryWhiteList;
+        List<string> _directoryWhiteList = Config.Instance.DirectoryWhiteList;
 
         #region Properities
 
@@ -332,7 +332,7 @@ namespace DuplicateMusicFinder2.Task
 
         private bool CheckInDirectoryWhiteList(string path)
         {
-            if (Project.IgnoreGlobalWhiteList || _directoryList == null || _directoryList.Count == 0)
+            if (Project.IgnoreGlobalWhiteList || _directoryWhiteList == null || _directoryWhiteList.Count == 0)
             {
                 return false;
             }
@@ -341,7 +341,7 @@ namespace DuplicateMusicFinder2.Task
                 // Only an exact, case-insensitive match of the whole directory path counts;
                 // subfolders of a listed folder are not matched here, though they are never
                 // reached once the parent is skipped.
-                return _directoryList.Contains(path, StringComparer.OrdinalIgnoreCase);
+                return _directoryWhiteList.Contains(path, StringComparer.OrdinalIgnoreCase);
             }
         }
 

@@ -386,10 +386,10 @@ namespace DuplicateMusicFinder2.UI.Controls
             // A group with fewer than two tracks no longer holds a duplicate, so it is dropped
             // from the result and from the list. In the groups that remain, the rows of the
             // removed tracks are dropped from the list as well.
-            var removelds = this._result.Where(s => s.Value.Count < 2).ToArray();
-            removelds.ForEach(s => this._result.Remove(s.Key));
+            var removedGroups = this._result.Where(s => s.Value.Count < 2).ToArray();
+            removedGroups.ForEach(s => this._result.Remove(s.Key));
 
-            List<String> groupNames = removelds.Select(s => s.Key).ToList();
+            List<String> groupNames = removedGroups.Select(s => s.Key).ToList();
 
             List<ListViewGroup> groups = this.Groups.Cast<ListViewGroup>().Where(s => groupNames.Contains(s.Name)).ToList();
 

@@ -55,7 +55,7 @@ namespace DuplicateMusicFinder2.UI.Dialogs {
 			this.btnCheckItems.TabIndex = 2;
 			this.btnCheckItems.Text = "检查无效缓存";
 			this.btnCheckItems.UseVisualStyleBackColor = true;
-			this.btnCheckItems.Click += new System.EventHandler( this.button1_Click );
+			this.btnCheckItems.Click += new System.EventHandler( this.btnCheckItems_Click );
 			// 
 			// btnClear
 			// 

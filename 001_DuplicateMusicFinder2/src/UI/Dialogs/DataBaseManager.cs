@@ -35,7 +35,7 @@ namespace DuplicateMusicFinder2.UI.Dialogs {
 			lblInfo.Text = _contentText.FormatWith( Factory.CacheProvider.DbSize.ToSizeDescription(),  Factory.CacheProvider.ItemCount.ToString( "N0" ) );
 		}
 
-		private void button1_Click( object sender, EventArgs e ) {
+		private void btnCheckItems_Click( object sender, EventArgs e ) {
 			new WaitingDialog() {
 				WorkerCallback = this.CheckItemCallback
 			}.ShowDialog();
@@ -73,9 +73,9 @@ namespace DuplicateMusicFinder2.UI.Dialogs {
 
 		private void btnCompress_Click( object sender, EventArgs e ) {
 			new WaitingDialog() {
-				WorkerCallback = ( _s, _e ) => {
-					_e.SetInformation( "正在压缩...." );
-					_e.SetProgressMax( -1 );
+				WorkerCallback = ( sender, dialog ) => {
+					dialog.SetInformation( "正在压缩...." );
+					dialog.SetProgressMax( -1 );
 					Factory.CacheProvider.Compress();
 				}
 			}.ShowDialog();
@@ -86,11 +86,11 @@ namespace DuplicateMusicFinder2.UI.Dialogs {
 			// A declined prompt leaves the cache untouched.
 			if ( !Question( "确定要清空缓存吗？这将会导致以后的扫描速度变慢。" ) ) return;
 			new WaitingDialog() {
-				WorkerCallback = ( _s, _e ) => {
-					_e.SetProgressMax( -1 );
-					_e.SetInformation( "正在清空...." );
+				WorkerCallback = ( sender, dialog ) => {
+					dialog.SetProgressMax( -1 );
+					dialog.SetInformation( "正在清空...." );
 					Factory.CacheProvider.Clear();
-					_e.SetInformation( "正在压缩...." );
+					dialog.SetInformation( "正在压缩...." );
 					// Compressing after clearing makes the refreshed size show the emptied
 					// database.
 					Factory.CacheProvider.Compress();

@@ -74,11 +74,11 @@ namespace DuplicateMusicFinder2.UI.Wizards.CreateProject
                 this.fileTypeList.UnCheckAll();
                 for (int i = 0; i < fileTypeList.Items.Count; i++)
                 {
-                    Media.IMediaInfoProvider pro = fileTypeList.Items[i] as Media.IMediaInfoProvider;
+                    Media.IMediaInfoProvider provider = fileTypeList.Items[i] as Media.IMediaInfoProvider;
                     
                     // The match is on the provider's full type name, the same key Finish writes,
                     // so renaming a provider class drops it from saved selections.
-                    fileTypeList.SetItemChecked(i, this._project.FileExtensions.Contains(pro.GetType().FullName));
+                    fileTypeList.SetItemChecked(i, this._project.FileExtensions.Contains(provider.GetType().FullName));
                 }
             }
         }
