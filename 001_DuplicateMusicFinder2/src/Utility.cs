@@ -63,12 +63,11 @@ namespace DuplicateMusicFinder2 {
             // Loads every dll and exe beside the entry assembly. Each non-abstract type kept by
             // FilterType<T> is created through its parameterless constructor.
             var dir = Assembly.GetEntryAssembly().Location.AsPathInfo().DirectoryName.AsDirectoryInfo();
-            var fileList = (from f in dir.GetFiles("*.dll").Union(dir.GetFiles("*.exe")).ToArray()
-                            select Assembly.LoadFile(f.FullName) into ass
-                            from s in ass.GetTypes().FilterType<T>()
-                            where !s.IsAbstract
-                            select Activator.CreateInstance(s)).Cast<T>().ToArray();
-            return fileList;
+            return (from f in dir.GetFiles("*.dll").Union(dir.GetFiles("*.exe"))
+                    select Assembly.LoadFile(f.FullName) into ass
+                    from s in ass.GetTypes().FilterType<T>()
+                    where !s.IsAbstract
+                    select Activator.CreateInstance(s)).Cast<T>().ToArray();
         }
 
 	}

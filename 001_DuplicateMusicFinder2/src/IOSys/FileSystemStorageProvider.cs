@@ -20,8 +20,7 @@ namespace DuplicateMusicFinder2.IOSys {
 			try {
 				// Read-only, and other readers may share the file. Any failure is logged and
 				// returns null, so callers must check for null.
-				var fs = new FileStream( uri, FileMode.Open, FileAccess.Read, FileShare.Read );
-				return fs;
+				return new FileStream( uri, FileMode.Open, FileAccess.Read, FileShare.Read );
 			} catch ( Exception ex ) {
 				log.Error( "访问文件 {0} 失败：{1}".FormatWith( uri, ex.Message ) );
 				return null;

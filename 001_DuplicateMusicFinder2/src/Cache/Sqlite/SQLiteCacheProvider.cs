@@ -188,8 +188,7 @@ namespace DuplicateMusicFinder2.Cache.Sqlite
             get
             {
                 var cmd = connection.CreateCommand("SELECT COUNT(*) FROM MediaInfo;");
-                var result = (long)cmd.ExecuteScalar();
-                return result;
+                return (long)cmd.ExecuteScalar();
             }
         }
     }

@@ -40,9 +40,8 @@ namespace DuplicateMusicFinder2.Media.Plugins
                 // If nothing matches, the value is kept unchanged as the only entry.
                 return new string[]{value}; 
             }
-            var result= match.Groups[1].Captures.Cast<Capture>().Select(s =>s.Value)
+            return match.Groups[1].Captures.Cast<Capture>().Select(s =>s.Value)
                 .Union(new string[] { value }).ToArray();
-            return result;
 
 
         }
