@@ -18,10 +18,10 @@ namespace FSLib.Media.TagInfo
 			{
 				if (text.IndexOf(':') < 0 && text.Length == 4)
 					text = text.Insert(2, ":");
-				string[] strArray = text.Split(new char[] { ':' });
-				int num = int.Parse(strArray[0]);
-				int minutes = int.Parse(strArray[1]);
-				this._duration = new TimeSpan(num, minutes, 0);
+				string[] parts = text.Split(new char[] { ':' });
+				int hours = int.Parse(parts[0]);
+				int minutes = int.Parse(parts[1]);
+				this._duration = new TimeSpan(hours, minutes, 0);
 			}
 		}
 

@@ -77,12 +77,12 @@ namespace FSLib.Media.TagInfo
 		/// Handles each null-separated part in turn; bad indexes are added to Exceptions rather
 		/// than thrown, so parsing goes on past them.
 		/// </summary>
-		private void GetGenreInfo(string[] strArray)
+		private void GetGenreInfo(string[] parts)
 		{
 			int intGenreId;
 			byte genreIndex;
 
-			foreach (string text in strArray)
+			foreach (string text in parts)
 			{
 				// if the part is empty go to next part
 				if (text == string.Empty)

@@ -26,7 +26,7 @@ namespace FSLib.Media.TagInfo
 
 		private RelativeVolumeAdjustmentType _leftBackChannelRelativeVolumeAdjustmentType = RelativeVolumeAdjustmentType.Decrement;
 		private short _leftBackChannelRelativeVolumeChange = 0;
-		private short _LeftBackChannelPeakVolume = 0;
+		private short _leftBackChannelPeakVolume = 0;
 
 		private RelativeVolumeAdjustmentType _centerChannelRelativeVolumeAdjustmentType = RelativeVolumeAdjustmentType.Decrement;
 		private short _centerChannelRelativeVolumeChange = 0;
@@ -162,7 +162,7 @@ namespace FSLib.Media.TagInfo
 					this._leftBackChannelRelativeVolumeChange = ID3Helper.ConvertByteToShort(leftBackChannelRelativeVolumeChangeBytes);
 
 					byte[] leftBackChannelPeakVolumeBytes = ID3Helper.BufferCopy(bytes, 2 + (7 * numBytes), numBytes);
-					this._LeftBackChannelPeakVolume = ID3Helper.ConvertByteToShort(leftBackChannelPeakVolumeBytes);
+					this._leftBackChannelPeakVolume = ID3Helper.ConvertByteToShort(leftBackChannelPeakVolumeBytes);
                     //' 4.12
 
                     //' 4.12
@@ -264,7 +264,7 @@ namespace FSLib.Media.TagInfo
 				writer.Write(this._rightBackChannelRelativeVolumeChange);
 				writer.Write(this._leftBackChannelRelativeVolumeChange);
 				writer.Write(this._rightBackChannelPeakVolume);
-				writer.Write(this._LeftBackChannelPeakVolume);
+				writer.Write(this._leftBackChannelPeakVolume);
 
 				writer.Write(this._centerChannelRelativeVolumeChange);
 				writer.Write(this._centerChannelPeakVolume);
@@ -388,7 +388,7 @@ namespace FSLib.Media.TagInfo
 							this._rightBackChannelRelativeVolumeChange > 0 ||
 							this._rightBackChannelPeakVolume > 0 ||
 							this._leftBackChannelRelativeVolumeChange > 0 ||
-							this._LeftBackChannelPeakVolume > 0 ||
+							this._leftBackChannelPeakVolume > 0 ||
 							this._centerChannelRelativeVolumeChange > 0 ||
 							this._centerChannelPeakVolume > 0 ||
 							this._bassChannelRelativeVolumeChange > 0 ||
@@ -401,8 +401,8 @@ namespace FSLib.Media.TagInfo
 		///<returns>A Short.</returns>
 		public short LeftBackChannelPeakVolume
 		{
-			get { return this._LeftBackChannelPeakVolume; }
-			set { this._LeftBackChannelPeakVolume = value; }
+			get { return this._leftBackChannelPeakVolume; }
+			set { this._leftBackChannelPeakVolume = value; }
 		}
 
 

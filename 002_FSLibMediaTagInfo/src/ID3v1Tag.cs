@@ -22,7 +22,7 @@ namespace FSLib.Media.TagInfo
     private string _album=string.Empty;
     private System.Nullable<short> _year;
     private string _comments=string.Empty;
-    private System.Nullable<byte> _trachNumber;
+    private System.Nullable<byte> _trackNumber;
     private byte _genre=GenreInfoCollection.UnknownID3v1GenreNum;
     private bool _writeFlag;
     private bool _foundTag;
@@ -216,7 +216,7 @@ namespace FSLib.Media.TagInfo
       _comments=string.Empty;
       _genre=GenreInfoCollection.UnknownID3v1GenreNum;
       _title=string.Empty;
-      _trachNumber=null;
+      _trackNumber=null;
       _year=null;
     }
 
@@ -309,7 +309,7 @@ namespace FSLib.Media.TagInfo
       br.Write(ID3Helper.GetISOEncoding().GetBytes(_album.PadRight(30,'\0')));
       // A null year prints as empty text, so four zero bytes are written.
       br.Write(ID3Helper.GetISOEncoding().GetBytes(_year.ToString().PadRight(4,'\0')));
-      if(_trachNumber==null)
+      if(_trackNumber==null)
       {
         //fill out the comment as usual
         br.Write(ID3Helper.GetISOEncoding().GetBytes(_comments.PadRight(30,'\0')));
@@ -320,7 +320,7 @@ namespace FSLib.Media.TagInfo
         // BinaryWriter.Write(char) encodes with the writer's encoding. With this single-byte
         // encoding it writes one zero byte.
         br.Write('\0');
-        br.Write((byte)_trachNumber);
+        br.Write((byte)_trackNumber);
       }
 
       br.Write(_genre);
@@ -385,7 +385,7 @@ namespace FSLib.Media.TagInfo
         {
           throw new ID3v1CommentsTooLong30Exception(this,value);
         }
-        else if(_trachNumber!=null && value.Length>28)
+        else if(_trackNumber!=null && value.Length>28)
         {
           throw new ID3v1CommentsTooLong28Exception(this,value);
         }
@@ -457,7 +457,7 @@ namespace FSLib.Media.TagInfo
     {
       get
       {
-        return _trachNumber;
+        return _trackNumber;
       }
       set
       {
@@ -474,16 +474,16 @@ namespace FSLib.Media.TagInfo
             // A track number of 0 is stored as null, because 0 means no track in ID3v1.1.
             if(value>0)
             {
-              _trachNumber=value;
+              _trackNumber=value;
             }
             else
             {
-              _trachNumber=null;              
+              _trackNumber=null;              
             }
           }
           else
           {
-            _trachNumber=null;          
+            _trackNumber=null;          
           }
         }
       }

@@ -17,11 +17,11 @@ namespace FSLib.Media.TagInfo
     private bool _protectionFlag;
     private ModeTypes _channelMode;
     private bool _copyRightFlag;
-    private bool _orginalFlag;
+    private bool _originalFlag;
     private EmphasisTypes _emphasis;
     private bool _paddingFlag;
-    private bool _prevateFlag;
-    private long _firstAutioFrameIndex;
+    private bool _privateFlag;
+    private long _firstAudioFrameIndex;
     private VBRInfo _vbrInfo;
     private MPEGInfoException _exception;
 
@@ -48,17 +48,17 @@ namespace FSLib.Media.TagInfo
         
 
         // The position is moved back over the two sync bytes so Read starts at the 0xFF.
-        _firstAutioFrameIndex=reader.BaseStream.Position-2;
+        _firstAudioFrameIndex=reader.BaseStream.Position-2;
 
 
         // The audio length excludes anything before the first frame and lastAudioFrameOffset bytes
         // at the end.
-        long length=GetAudioDataLength(reader.BaseStream.Length,_firstAutioFrameIndex,lastAudioFrameOffset);
-        Read(reader,length,_firstAutioFrameIndex);
+        long length=GetAudioDataLength(reader.BaseStream.Length,_firstAudioFrameIndex,lastAudioFrameOffset);
+        Read(reader,length,_firstAudioFrameIndex);
       }
       catch(EndOfStreamException)
       {
-        _firstAutioFrameIndex=-1;
+        _firstAudioFrameIndex=-1;
         _vbrInfo=new VBRInfo();
         // If no sync is found before the end of the stream, an empty file throws. A non-empty file
         // only records MPEGInfoNotFoundException, and FirstAudioFrameIndex is -1.
@@ -428,10 +428,10 @@ namespace FSLib.Media.TagInfo
             _bitrate=GetBitRate(Level,Layer,header3); //get the bitrate
             _frequency=GetFrequency(Level,header3); //get the frequency
             _paddingFlag=GetPaddingFlag(header3); //get the padding flag
-            _prevateFlag=GetPrevateFlag(header3); //get the private flag
+            _privateFlag=GetPrivateFlag(header3); //get the private flag
             _channelMode=GetChannelMode(header4); //get the channel mode
             _copyRightFlag=GetCopyRightFlag(header4); //get the copyright flag
-            _orginalFlag=GetOrginalFlag(header4);//get the orginal flag
+            _originalFlag=GetOriginalFlag(header4);//get the original flag
             _emphasis=GetEmphasis(header4); //get the emphasis
             _duration=GetDuration(_bitrate,length); //get the duration
             if(TimeSpan.Equals(TimeSpan.Zero,_duration))
@@ -459,7 +459,7 @@ namespace FSLib.Media.TagInfo
     }
 
 
-    private static bool GetOrginalFlag(byte value)
+    private static bool GetOriginalFlag(byte value)
     {
       return  GetValueFromBits(value, 2, 1) > 0;
     }
@@ -488,7 +488,7 @@ namespace FSLib.Media.TagInfo
       }
     }
 
-    private static bool GetPrevateFlag(byte value)
+    private static bool GetPrivateFlag(byte value)
     {
       return   GetValueFromBits(value, 0, 1) > 0;
     }
@@ -673,7 +673,7 @@ namespace FSLib.Media.TagInfo
     {
       get
       {
-        return _firstAutioFrameIndex;
+        return _firstAudioFrameIndex;
       }
     }
 
@@ -713,7 +713,7 @@ namespace FSLib.Media.TagInfo
     {
       get
       {
-        return _orginalFlag;
+        return _originalFlag;
       }
     }
 
@@ -729,7 +729,7 @@ namespace FSLib.Media.TagInfo
     {
       get
       {
-        return _prevateFlag;
+        return _privateFlag;
       }
     }
 

@@ -27,7 +27,7 @@ namespace FSLib.Media.TagInfo.APEV2
 		/// <summary>
 		/// 内容的长度
 		/// </summary>
-		private int Length;
+		private int contentLength;
 		/// <summary>
 		/// item的flag
 		/// </summary>
@@ -100,17 +100,17 @@ namespace FSLib.Media.TagInfo.APEV2
 					// integers.
 					Array.Copy(data, offset, temp, 0, 4);
 
-					this.Length = BitConverter.ToInt32(temp,0);
+					this.contentLength = BitConverter.ToInt32(temp,0);
 
 					Array.Copy(data, offset+4, temp, 0,4);
 
 					this.flag = BitConverter.ToInt32(temp,0);
 					//offset
-					int offset2 = 0;
+					int idLength = 0;
 
 					// Size is 8 header bytes plus the content length. The id bytes and their
 					// terminator are added below.
-					this.size = this.size + 8 + this.Length;
+					this.size = this.size + 8 + this.contentLength;
 
 					// This counts id bytes up to the first zero. If no zero is found, the id runs
 					// to the end of the array.
@@ -121,26 +121,26 @@ namespace FSLib.Media.TagInfo.APEV2
 							break;
 						}
 
-						offset2 ++;
+						idLength ++;
 					}
 
-					this.id = Encoding.UTF8.GetString(data, 8 + offset, offset2);
+					this.id = Encoding.UTF8.GetString(data, 8 + offset, idLength);
 
 					// The terminating zero after the id is counted so the content starts just past
 					// it.
-					offset2 ++;
+					idLength ++;
 
-					this.size = this.size + offset2;
+					this.size = this.size + idLength;
 
 					// Content that runs past the end of the array throws, and the catch below
 					// marks the item invalid instead of rethrowing.
-					this.content = Encoding.UTF8.GetString(data, 8 + offset + offset2, Length);
+					this.content = Encoding.UTF8.GetString(data, 8 + offset + idLength, contentLength);
 					// Bits 1-2 of the flag equal to 1 mark binary content, which text decoding
 					// would change, so its bytes are kept.
 					if ((this.flag >> 1 & 3) == 1)
 					{
-						this.binaryContent = new byte[Length];
-						Array.Copy(data, 8 + offset + offset2, this.binaryContent, 0, Length);
+						this.binaryContent = new byte[contentLength];
+						Array.Copy(data, 8 + offset + idLength, this.binaryContent, 0, contentLength);
 					}
 					this.valid = true;
 

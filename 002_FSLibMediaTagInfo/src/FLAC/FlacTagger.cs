@@ -120,47 +120,47 @@ namespace FSLib.Media.TagInfo.FLAC
                 this.offsetStart = fs.Position - 1;
 
                 tempByte = br.ReadBytes(3);
-                int length2 = tempByte[0];
-                length2 = (length2 << 8) | tempByte[1];
-                length2 = (length2 << 8) | tempByte[2];
+                int commentBlockLength = tempByte[0];
+                commentBlockLength = (commentBlockLength << 8) | tempByte[1];
+                commentBlockLength = (commentBlockLength << 8) | tempByte[2];
                 // offsetEnd is the first byte after the comment block; it is measured from after
                 // the 3 length bytes.
-                this.offsetEnd = fs.Position + length2;
+                this.offsetEnd = fs.Position + commentBlockLength;
                 // Clamping to the file length keeps a bad block length from allowing reads past
                 // the end.
                 long blockEnd = Math.Min(this.offsetEnd, fs.Length);
 
                 // Vorbis comment lengths are 32-bit little-endian, which is what BinaryReader
                 // reads, unlike the big-endian block header.
-                int length3 = br.ReadInt32();
-                if (length3 < 0 || length3 > blockEnd - fs.Position)
+                int vendorLength = br.ReadInt32();
+                if (vendorLength < 0 || vendorLength > blockEnd - fs.Position)
                 {
                     throw new FormatException(
                         string.Format("Invalid vendor string length in file '{0}'.", filename));
                 }
-                tempByte = br.ReadBytes(length3);
+                tempByte = br.ReadBytes(vendorLength);
 
                 UTF8Encoding utf8 = new UTF8Encoding();
 
                 this.vendor = utf8.GetString(tempByte);
 
-                int num = br.ReadInt32();
+                int commentCount = br.ReadInt32();
                 // Each comment needs at least its 4-byte length, so more comments than remaining
                 // bytes / 4 cannot be valid.
-                if (num < 0 || num > (blockEnd - fs.Position) / 4)
+                if (commentCount < 0 || commentCount > (blockEnd - fs.Position) / 4)
                 {
                     throw new FormatException(
                         string.Format("Invalid comment count in file '{0}'.", filename));
                 }
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < commentCount; i++)
                 {
-                    int length4 = br.ReadInt32();
-                    if (length4 < 0 || length4 > blockEnd - fs.Position)
+                    int commentLength = br.ReadInt32();
+                    if (commentLength < 0 || commentLength > blockEnd - fs.Position)
                     {
                         throw new FormatException(
                             string.Format("Invalid comment length in file '{0}'.", filename));
                     }
-                    tempByte = br.ReadBytes(length4);
+                    tempByte = br.ReadBytes(commentLength);
                     string temp = utf8.GetString(tempByte);
                     // Only the first '=' splits name from value; the value may contain further
                     // '='.
@@ -351,9 +351,9 @@ namespace FSLib.Media.TagInfo.FLAC
             {
                 // Takes the third space-separated word of the vendor string; a vendor with fewer
                 // than three words throws.
-                string[] system = this.vendor.Split(' ');
+                string[] words = this.vendor.Split(' ');
 
-                return system[2];
+                return words[2];
             }
         }
 
