@@ -176,12 +176,11 @@ namespace FSLib.Media.TagInfo
         {
             get
             {
-                TimeSpan? value = null;
                 if (this._frameCount != null)
                 {
                     return this._duration;
                 }
-                return value;
+                return null;
             }
         }
 

@@ -161,7 +161,7 @@ namespace FSLib.Media.TagInfo.APEV2
 
 			// Only 1000 and 2000 are accepted. Any other value throws, and parseData turns that
 			// into an invalid header.
-			if (vBinary == 2000 || vBinary == 1000)
+			if (vBinary == TagHeader.V2 || vBinary == TagHeader.V1)
 			{
 				this.version = vBinary;
 

@@ -31,7 +31,7 @@ namespace FSLib.Media.TagInfo.WMA
         {
             // These are the 16 bytes of the identifier that every file must begin with to be
             // accepted.
-            FileHeader = new byte[] { (byte)0x30, (byte)0x26, (byte)0xb2, (byte)0x75, (byte)0x8e, (byte)0x66, (byte)0xcf, (byte)0x11, (byte)0xa6, (byte)0xd9, (byte)0x00, (byte)0xAA, (byte)0x00, (byte)0x62, (byte)0xCE, (byte)0x6C };
+            FileHeader = new byte[] { 0x30, 0x26, 0xb2, 0x75, 0x8e, 0x66, 0xcf, 0x11, 0xa6, 0xd9, 0x00, 0xAA, 0x00, 0x62, 0xCE, 0x6C };
             // The identifier is turned into a string through ASCII so it can be compared as text.
             // Bytes above 127 all become the same replacement character, so this comparison is
             // looser than a byte-by-byte match.
