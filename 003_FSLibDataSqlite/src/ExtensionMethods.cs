@@ -39,7 +39,7 @@ namespace FSLib.Data.Sqlite
         public static SQLiteCommand CreateCommand(this SQLiteConnection connection, string sql, params object[] param)
         {
             SQLiteCommand comm = connection.CreateCommand();
-            comm.CommandText = sql.FormatWith(param.Select(_ => _ == null ? "" : _.ToString().Replace("'", "''")).ToArray());
+            comm.CommandText = sql.FormatWith(param.Select(value => value == null ? "" : value.ToString().Replace("'", "''")).ToArray());
             return comm;
         }
         /// <summary>
@@ -49,10 +49,10 @@ namespace FSLib.Data.Sqlite
         {
             SQLiteCommand cmd = connection.CreateCommand(sql);
             if (param != null)
-                param.ForEach(_ =>
+                param.ForEach(value =>
                 {
                     var parameter = cmd.CreateParameter();
-                    parameter.Value = _;
+                    parameter.Value = value;
                     cmd.Parameters.Add(parameter);
                 });
             return cmd;
@@ -64,19 +64,17 @@ namespace FSLib.Data.Sqlite
         /// </summary>
         public static long RunAsInsertMode(this SQLiteCommand command)
         {
-            bool temp = command.Connection.IsOpen();
-            if (!temp) command.Connection.Open();
-            long result = 0;
+            bool wasOpen = command.Connection.IsOpen();
+            if (!wasOpen) command.Connection.Open();
             try
             {
                 command.ExecuteNonQuery();
-                result = command.Connection.GetLastInsertID();
+                return command.Connection.GetLastInsertID();
             }
             finally
             {
-                if (!temp) command.Connection.Close();
+                if (!wasOpen) command.Connection.Close();
             }
-            return result;
         }
     }
 }
