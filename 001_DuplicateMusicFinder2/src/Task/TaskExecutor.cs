@@ -257,7 +257,7 @@ namespace DuplicateMusicFinder2.Task
             ProcessInformation_Pre();
             ProcessInformation_Main();
             ProcessInformation_After();
-            ProcessInformation_Finialize();
+            ProcessInformation_Finalize();
 
             ComputeItems();
             CreateResult();
@@ -538,7 +538,7 @@ namespace DuplicateMusicFinder2.Task
             }
         }
 
-        private void ProcessInformation_Finialize()
+        private void ProcessInformation_Finalize()
         {
             this.Information = "正在过滤无效媒体信息……";
             for (int i = 0; i < allmedias.Count; i++)
