@@ -73,7 +73,7 @@ namespace DuplicateMusicFinder2.UI.Dialogs {
 
 		private void btnCompress_Click( object sender, EventArgs e ) {
 			new WaitingDialog() {
-				WorkerCallback = ( sender, dialog ) => {
+				WorkerCallback = ( data, dialog ) => {
 					dialog.SetInformation( "正在压缩...." );
 					dialog.SetProgressMax( -1 );
 					Factory.CacheProvider.Compress();
@@ -86,7 +86,7 @@ namespace DuplicateMusicFinder2.UI.Dialogs {
 			// A declined prompt leaves the cache untouched.
 			if ( !Question( "确定要清空缓存吗？这将会导致以后的扫描速度变慢。" ) ) return;
 			new WaitingDialog() {
-				WorkerCallback = ( sender, dialog ) => {
+				WorkerCallback = ( data, dialog ) => {
 					dialog.SetProgressMax( -1 );
 					dialog.SetInformation( "正在清空...." );
 					Factory.CacheProvider.Clear();
